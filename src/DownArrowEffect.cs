@@ -1,0 +1,18 @@
+using UnityEngine;
+using UnityEngine.UI;
+
+public class DownArrowEffect : MonoBehaviour
+{
+
+	// Use this for initialization
+	void Start()
+	{
+
+
+		// Bobs 0.2 units below its starting spot and back, every half second, forever.
+		iTween.MoveTo(gameObject, iTween.Hash("position", new Vector3(gameObject.transform.position.x , gameObject.transform.position.y - 0.2f, 0), "easeType", iTween.EaseType.easeOutSine, "time", 0.5f , "loopType" , iTween.LoopType.pingPong));
+		
+	}
+	
+	
+}
