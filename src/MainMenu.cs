@@ -48,7 +48,7 @@ public class MainMenu : MonoBehaviour
 	{
 		// Buttons are added only after the scale-in ends, so neither can be pressed while still
 		// animating.
-		GameObject.Find("BtnRate").AddComponent<ArrowEffect>();
+		GameObject.Find("BtnRate").AddComponent<DownArrowEffect>();
 		GameObject.Find("BtnPlay").AddComponent<ScaleBtnEffect>();
 		GameObject.Find("BtnPlay").AddComponent<tk2dButton>();
 		GameObject.Find("BtnPlay").GetComponent<tk2dButton>().viewCamera = tk2dCamera.Instance.GetComponent<Camera>();
