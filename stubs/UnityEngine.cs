@@ -166,7 +166,7 @@ namespace UnityEngine
 		}
 	}
 
-	public enum KeyCode { None, Escape }
+	public enum KeyCode { Escape }
 	public enum ScreenOrientation { AutoRotation, Portrait }
 
 	public static class Input
