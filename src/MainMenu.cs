@@ -25,7 +25,7 @@ public class MainMenu : MonoBehaviour
 		{
 			// Without the logo slide the menu would stay at its scene offset, so it is placed at
 			// the origin before its own animations start.
-			GameObject.Find("MainMenu").transform.position = (Vector2)new Vector2(0, 0);
+			GameObject.Find("MainMenu").transform.position = new Vector2(0, 0);
 			StartMenuObjects();
 		}
 

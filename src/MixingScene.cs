@@ -41,7 +41,7 @@ public class MixingScene : MonoBehaviour
 			{
 				// Both axes grow by 0.005 per frame, so growth speed depends on frame rate; from
 				// 0.5 it takes 100 frames to reach 1.
-				GameObject.Find ("Cotton").transform.localScale = (Vector2)new Vector2 (GameObject.Find ("Cotton").transform.localScale.x + 0.005f, GameObject.Find ("Cotton").transform.localScale.y + 0.005f);
+				GameObject.Find ("Cotton").transform.localScale = new Vector2 (GameObject.Find ("Cotton").transform.localScale.x + 0.005f, GameObject.Find ("Cotton").transform.localScale.y + 0.005f);
 			} else 
 			{
 
@@ -49,7 +49,7 @@ public class MixingScene : MonoBehaviour
 				{
 					GameObject.Find ("MachineSound").GetComponent<AudioSource> ().Stop ();
 				}
-				GameObject.Find ("BtnNext").transform.position = (Vector2)new Vector2 (2.31f, -3.05f);
+				GameObject.Find ("BtnNext").transform.position = new Vector2 (2.31f, -3.05f);
 				iTween.Stop( GameObject.Find("MachineBg2") );
 				GameObject.Find ("Arrow").GetComponent<tk2dSprite> ().color = new Color (1, 1, 1, 0);
 				GameManager.Instance.b_CottomComp = true;

@@ -91,7 +91,7 @@ public class PouringScene : MonoBehaviour
 		// A tiny 0.01 second ping-pong on x makes the machine shake without end.
 		iTween.MoveTo (GameObject.Find ("MachineUpper"), iTween.Hash ("x", 0.05f, "easeType", iTween.EaseType.linear, "loopType", iTween.LoopType.pingPong, "time", 0.01f));
 		// Next button is revealed only once the machine is running.
-		GameObject.Find ("NextBtn").transform.position = (Vector2)new Vector2 (2.488094f, -2.72f);
+		GameObject.Find ("NextBtn").transform.position = new Vector2 (2.488094f, -2.72f);
 	}
 
 	void NextBtnUp()
