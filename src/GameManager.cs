@@ -25,7 +25,7 @@ public class GameManager {
 	public int i_SelectedWrapper = 0;
 
 	public bool b_CottonAction = false;
-	public bool b_CottomComp = false;
+	public bool b_CottonComplete = false;
 
 	public float f_StickerX = 0f;
 	public float f_StickerY = 0f;

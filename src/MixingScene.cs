@@ -9,7 +9,7 @@ public class MixingScene : MonoBehaviour
 	void Start()
 	{
 		GameManager.Instance.b_CottonAction = false;
-		GameManager.Instance.b_CottomComp = false;
+		GameManager.Instance.b_CottonComplete = false;
 		// Machine background and cotton are tinted by the flavour picked earlier.
 		GameManager.Instance.setSpriteColor (GameObject.Find ("MachineBg2").GetComponent<tk2dSprite> (), GameManager.Instance.i_SelectedFlavor);
 		GameManager.Instance.setSpriteColor (GameObject.Find ("Cotton").GetComponent<tk2dSprite> (), GameManager.Instance.i_SelectedFlavor);
@@ -32,9 +32,9 @@ public class MixingScene : MonoBehaviour
 	// Update is called once per frame
 	void Update()
 	{
-		// Cotton grows only while the button is held and before completion; b_CottomComp makes the
+		// Cotton grows only while the button is held and before completion; b_CottonComplete makes the
 		// completion branch run only once.
-		if (GameManager.Instance.b_CottonAction && GameManager.Instance.b_CottomComp == false) 
+		if (GameManager.Instance.b_CottonAction && GameManager.Instance.b_CottonComplete == false) 
 		{
 
 			if (GameObject.Find ("Cotton").transform.localScale.x < 1f || GameObject.Find ("Cotton").transform.localScale.y < 1f)
@@ -52,7 +52,7 @@ public class MixingScene : MonoBehaviour
 				GameObject.Find ("BtnNext").transform.position = new Vector2 (2.31f, -3.05f);
 				iTween.Stop( GameObject.Find("MachineBg2") );
 				GameObject.Find ("Arrow").GetComponent<tk2dSprite> ().color = new Color (1, 1, 1, 0);
-				GameManager.Instance.b_CottomComp = true;
+				GameManager.Instance.b_CottonComplete = true;
 				// Random.Range with ints excludes the upper bound, so this picks Front1 to Front9
 				// and Task1 to Task5.
 				GameObject.Find("Front" + UnityEngine.Random.Range(1,10)).GetComponent<AudioSource>().Play();
