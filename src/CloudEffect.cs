@@ -10,8 +10,8 @@ public class CloudEffect : MonoBehaviour
 	public float finaly;
 	public float time;
 	private bool twist = false;
-	private float newPOsx;
-	private float newPOsy;
+	private float newPosX;
+	private float newPosY;
 	// Use this for initialization
 	void Start()
 	{

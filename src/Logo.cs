@@ -36,7 +36,7 @@ public class Logo : MonoBehaviour
 	}
 
 
-	void LoadNextObject(tk2dSpriteAnimator arg1 , tk2dSpriteAnimationClip arg2)
+	void LoadNextObject(tk2dSpriteAnimator animator , tk2dSpriteAnimationClip clip)
 	{
 		// The menu slides to the origin only once the hat clip ends; StartMenuAnimations then
 		// hands control to MainMenu.
